@@ -20,7 +20,8 @@ class Clickerserv
 	public delegate void WebCallback (Error error);
 
 	#region GENERIC URL
-	public const string url = "http://203.0.113.10:8181";
+	// The setting CLICKERSERV_URL points the game at a server; the fixed address is used when it is unset.
+	public static readonly string url = Environment.GetEnvironmentVariable ("CLICKERSERV_URL") ?? "http://203.0.113.10:8181";
 	#endregion
 
 	#region CREATE METHODS
@@ -137,11 +138,12 @@ class Clickerserv
 	{
 		string data = MiniJSON.jsonEncode (actionValues);
 
-		string uri = url + "/action/" + actionType;
+		string uri = url + "/action";
 		WWWForm form = new WWWForm ();
 		form.AddField ("email", userEmail);
 		form.AddField ("token", userToken);
-		form.AddField ("data", data);
+		form.AddField ("values", data);
+		form.AddField ("action", actionType);
 
 		WWW w = new WWW (uri, form);
 

@@ -69,6 +69,7 @@ public class Init : MonoBehaviour
 				
 				
 				Debug.Log("Created user!");
+				PlayerPrefs.SetString("Token", Clickerserv.userToken);
 				StartCoroutine(
 					Clickerserv.ActionAsync("NewGame", "NewUser",
 					            err2 => {
@@ -79,10 +80,8 @@ public class Init : MonoBehaviour
 
 			})));
 			
-			// Wipes all saved progress. The token saved next is read right away, before
-			// CreateAsync has finished, so it may not be the newly created one.
+			// Wipes all saved progress; the new token is saved by the callback above, once it exists.
 			PlayerPrefs.DeleteAll();
-			PlayerPrefs.SetString("Token", Clickerserv.userToken);
 			
 		}
 		else
@@ -208,7 +207,7 @@ public class Init : MonoBehaviour
 		string outcome=String.Empty;
 		
 		StartCoroutine(Clickerserv.RegisterAsync(u.text, err => {
-			if(err == Clickerserv.Error.Exists) {
+			if(err == Clickerserv.Error.AlreadyExists) {
 				Debug.LogError("Already exists, duh!");
 				mPanel_Game.GetComponent<GameGUI>().showWarning("This email address is already registered!");
 				outcome="alreadyregisteredmail";

@@ -40,8 +40,7 @@ public class NewsGUI : MonoBehaviour
 		mNewsList.Add("President Madagascar coughs. The end of the world is near.");
 		mNewsList.Add("Jesus stopped in LowField");
 		mNewsList.Add("Evil Master Drombo declared: 'Not even death can save you from me!'");
-		// Empty entry sits last; refreshNews never picks index 0, so with no inspector entries the
-		// first headline here is never shown.
+		// Empty entry sits last.
 		mNewsList.Add("");
 	}
 
@@ -66,9 +65,8 @@ public class NewsGUI : MonoBehaviour
 		// different picks.
 		System.Random r=new System.Random();
 		
-		// Upper bound is exclusive and lower bound is 1, so index 0 is skipped; with 22 entries
-		// picks are 1 to 21. A list of one or zero entries makes Next throw.
-		int r1= r.Next(1, mNewsList.Count);
+		// Upper bound is exclusive: with 22 entries picks are 0 to 21; an empty list makes the index throw.
+		int r1= r.Next(0, mNewsList.Count);
 		
 		string randomNews= mNewsList[r1];
 		
