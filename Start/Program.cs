@@ -26,20 +26,21 @@ public static class Program
 	public static void Command(string line)
 	{
 		string[] words = line.Trim().Split(' ', 3);
+		GameObject target = (words[0] == "click" || words[0] == "type") && words.Length > 1 ? Find(words[1]) : null;
 		if (words[0] == "show")
 			Show();
 		else if (words[0] == "wait" && words.Length == 2)
 			Engine.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
-		else if ((words[0] == "click" || words[0] == "type") && words.Length > 1 && Find(words[1]) == null)
+		else if ((words[0] == "click" || words[0] == "type") && words.Length > 1 && target == null)
 			Console.WriteLine("nothing is named " + words[1]);
 		else if (words[0] == "click" && words.Length == 2)
 		{
-			UICamera.Click(Find(words[1]));
+			UICamera.Click(target);
 			Engine.Frame();
 		}
-		else if (words[0] == "type" && words.Length == 3 && Find(words[1]).GetComponent<UILabel>() != null)
+		else if (words[0] == "type" && words.Length == 3 && target.GetComponent<UILabel>() != null)
 		{
-			Find(words[1]).GetComponent<UILabel>().text = words[2];
+			target.GetComponent<UILabel>().text = words[2];
 			Engine.Frame();
 		}
 		else if (words[0] != "")

@@ -99,7 +99,8 @@ namespace ClickerservStub
 					return 404;
 				if (user.mPassword != form["password"])
 					return 403;
-				break;
+				body = user.mToken;
+				return 200;
 			case "/action":
 				if (Missing(form, "email", "token", "action", "values"))
 					return 402;
