@@ -50,6 +50,8 @@ public class Init : MonoBehaviour
 		mGame = new Game();
 		// Placeholder email for a session without a claimed reward.
 		Clickerserv.userEmail="NONE";
+		// The music setting outlives the DeleteAll below.
+		int music=PlayerPrefs.GetInt("Music");
 		
 		
 		// GetString returns an empty string for a missing key, so the empty check covers the first
@@ -106,6 +108,7 @@ public class Init : MonoBehaviour
 		}
 		
 		PlayerPrefs.SetFloat("GameVersion", 1f);
+		PlayerPrefs.SetInt("Music", music);
 		
 		// Seeds the flags that loadLocalGame and the win check parse; missing keys would make
 		// Boolean.Parse throw.
@@ -196,8 +199,7 @@ public class Init : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Registers the email typed in u; the outcome sent to analytics stays empty for errors other
-	/// than Exists and None.
+	/// Registers the email typed in u; any other error is shown and sent to analytics by its name.
 	/// </summary>
 	public void claimPrize(UILabel u)
 	{
@@ -216,6 +218,11 @@ public class Init : MonoBehaviour
 				Debug.Log("Registered! Check your email for password!");
 				mPanel_Game.GetComponent<GameGUI>().showWarning("Registered! Check your mail ;)");
 				outcome="registrationOK";
+			}
+			else {
+				Debug.LogWarning(err);
+				mPanel_Game.GetComponent<GameGUI>().showWarning("Registration failed, please try again!");
+				outcome=err.ToString();
 			}
 			
 			StartCoroutine(

@@ -11,6 +11,7 @@ public class NewsGUI : MonoBehaviour
 	public List<string> mNewsList;
 	
 	public float mRefreshTime=20f;
+	float mRefreshInterval; // The inspector's mRefreshTime, kept for every later swap.
 	
 	public UILabel mLabel_News;
 	
@@ -42,12 +43,13 @@ public class NewsGUI : MonoBehaviour
 		mNewsList.Add("Evil Master Drombo declared: 'Not even death can save you from me!'");
 		// Empty entry sits last.
 		mNewsList.Add("");
+		mRefreshInterval=mRefreshTime;
 	}
 
 	// Update is called once per frame
 	void Update () {
-		// Counts down per frame; once it reaches zero or below, refreshNews resets it to 20, so
-		// mRefreshTime set in the inspector only delays the first swap.
+		// Counts down per frame; once it reaches zero or below, refreshNews resets it to the
+		// inspector's interval.
 		if(mRefreshTime>0)
 		{
 			mRefreshTime-=Time.deltaTime;
@@ -60,13 +62,13 @@ public class NewsGUI : MonoBehaviour
 	{
 		mLabel_News.text=" ";
 		
-		mRefreshTime=20f;
+		mRefreshTime=mRefreshInterval;
 		// A new System.Random per call is seeded from the clock; calls 20 seconds apart still give
 		// different picks.
 		System.Random r=new System.Random();
 		
-		// Upper bound is exclusive: with 22 entries picks are 0 to 21; an empty list makes the index throw.
-		int r1= r.Next(0, mNewsList.Count);
+		// Upper bound is exclusive and leaves out the empty last entry: with 22 entries picks are 0 to 20.
+		int r1= r.Next(0, mNewsList.Count-1);
 		
 		string randomNews= mNewsList[r1];
 		

@@ -29,6 +29,7 @@ public class TierGUI : MonoBehaviour
 
 	public UISlider mProgressBar;
 	
+	Coroutine mKrakenDrain; // The takeKrakenMoney chain of the current run.
 
 
 	// Use this for initialization
@@ -95,10 +96,12 @@ public class TierGUI : MonoBehaviour
 			
 			
 			// mKraken is a one-shot flag: cleared right after starting the drain so only one
-			// takeKrakenMoney chain runs per activation.
+			// takeKrakenMoney chain runs per activation; the last run's chain, if still waiting, ends here.
 			if(mTier.mKraken)
 			{
-				StartCoroutine(takeKrakenMoney());
+				if(mKrakenDrain!=null)
+					StopCoroutine(mKrakenDrain);
+				mKrakenDrain=StartCoroutine(takeKrakenMoney());
 				mTier.mKraken=false;
 			}
 			// An interrupted K.R.A.K.E.N. stops producing but keeps mRemainingTime, so operateTier
@@ -181,7 +184,7 @@ public class TierGUI : MonoBehaviour
 			// Re-schedules itself only while still producing and not interrupted, so the drain
 			// ends when the run finishes.
 			if(!mTier.mKrakenInterrupted && mTier.mIsProducing)
-				StartCoroutine(takeKrakenMoney());
+				mKrakenDrain=StartCoroutine(takeKrakenMoney());
 		}
 		else 
 		{

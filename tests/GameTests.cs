@@ -120,13 +120,20 @@ public class GameTests : Play
 		float left = Get<GameGUI>("Panel_Game").mTiers[10].mRemainingTime;
 		Assert.InRange(left, 15980f, 15995f);
 
+		for (int i = 0; i < 100; i++)
+			Do("click Cheat1kkk");
 		Do("click Cheat1kkk", "click Cheat1kkk", "click Tier10/Activate");
 		Assert.InRange(Get<GameGUI>("Panel_Game").mTiers[10].mRemainingTime, left - 0.2f, left);
-		Do("wait 16100");
+		Do("click UpgradesAndAgents", "click Agent10/Hire", "wait 16100");
 		Assert.True(Shown("Panel_Win"));
 		Assert.NotNull(LastAction("WinWithAllTimeCP").user);
 
-		Do("click Panel_Win/Close", "click Tier10/Activate", "wait 16100");
+		// The agent's restart came within a second of the resumed run's last charge: one drain still runs.
+		long points = Points();
+		Do("wait 10");
+		Assert.Equal(points - 10 * 100000, Points());
+
+		Do("click Panel_Win/Close", "wait 16100");
 		Assert.False(Shown("Panel_Win"));
 	}
 
@@ -246,7 +253,7 @@ public class GameTests : Play
 			news.refreshNews();
 			shown.Add(Text("Label_News"));
 		}
-		Assert.Equal(news.mNewsList.Count, shown.Count);
+		Assert.Equal(news.mNewsList.Count - 1, shown.Count);
 	}
 
 	[Fact]

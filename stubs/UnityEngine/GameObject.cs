@@ -85,6 +85,11 @@ namespace UnityEngine
 		{
 			Engine.mCoroutines.RemoveAll(c => c.mRoutine == routine);
 		}
+
+		public void StopCoroutine(Coroutine coroutine)
+		{
+			Engine.mCoroutines.Remove(coroutine);
+		}
 	}
 
 	public class Coroutine
