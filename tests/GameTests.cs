@@ -120,9 +120,9 @@ public class GameTests : Play
 		float left = Get<GameGUI>("Panel_Game").mTiers[10].mRemainingTime;
 		Assert.InRange(left, 15980f, 15995f);
 
-		for (int i = 0; i < 100; i++)
+		for (int i = 0; i < 102; i++)
 			Do("click Cheat1kkk");
-		Do("click Cheat1kkk", "click Cheat1kkk", "click Tier10/Activate");
+		Do("click Tier10/Activate");
 		Assert.InRange(Get<GameGUI>("Panel_Game").mTiers[10].mRemainingTime, left - 0.2f, left);
 		Do("click UpgradesAndAgents", "click Agent10/Hire", "wait 16100");
 		Assert.True(Shown("Panel_Win"));
