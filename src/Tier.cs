@@ -74,7 +74,7 @@ public class Tier
     {
         mCurrentProductionTime = mBaseProductionTime;
 
-        for (int num = mUnits / 20; num > 0; num--)
+        for (int halvings = mUnits / 20; halvings > 0; halvings--)
             mCurrentProductionTime /= 2;
     }
 	
