@@ -63,7 +63,7 @@ public class Init : MonoBehaviour
 			Debug.Log("Creating user");
 			// User creation runs asynchronously; its callback fires later, after the lines below
 			// have already run.
-			StartCoroutine(Clickerserv.CreateAsync(new Clickerserv.WebCallback(err => {
+			StartCoroutine(Clickerserv.CreateAsync(err => {
 				if(err != Clickerserv.Error.None) {
 					Debug.LogWarning(err);
 					return;
@@ -80,7 +80,7 @@ public class Init : MonoBehaviour
 				);
 					
 
-			})));
+			}));
 			
 			// Wipes all saved progress; the new token is saved by the callback above, once it exists.
 			PlayerPrefs.DeleteAll();

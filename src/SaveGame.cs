@@ -38,7 +38,7 @@ public class SaveGame : MonoBehaviour
 		PlayerPrefs.SetInt("SaveStatus", 0);
 
 		//player info
-		PlayerPrefs.SetString("Nickname", mGameGUI.mPlayer.mNickname.ToString());
+		PlayerPrefs.SetString("Nickname", mGameGUI.mPlayer.mNickname);
 		PlayerPrefs.SetString("CP", mGameGUI.mPlayer.mConspiracyPoints.ToString());
 		PlayerPrefs.SetString("AllTimeCP", mGameGUI.mPlayer.mAllTimeConspiracyPoints.ToString());
 		

@@ -19,7 +19,7 @@ public class UpgradeGUI : MonoBehaviour
 		// Use this for initialization
 	void Start () {
 		
-		UIEventListener.Get(mBuyButton.gameObject).onClick+= new UIEventListener.VoidDelegate( buyClicked);
+		UIEventListener.Get(mBuyButton.gameObject).onClick+= buyClicked;
 	
 	}
 	
