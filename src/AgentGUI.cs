@@ -45,8 +45,8 @@ public class AgentGUI : MonoBehaviour {
 		mGameGUI.mTiers[level].mHasAutomatizer = true;
 
 		//send analytics
-		StartCoroutine(Clickerserv.ActionAsync( "AgentHired", level, (Clickerserv.Error err4) =>
-		                                       {Debug.Log(err4==Clickerserv.Error.None?"Agent Logged!":err4.ToString());
+		StartCoroutine(Clickerserv.ActionAsync( "AgentHired", level, (Clickerserv.Error err) =>
+		                                       {Debug.Log(err==Clickerserv.Error.None?"Agent Logged!":err.ToString());
 		}));
 	}
 	

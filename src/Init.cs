@@ -100,8 +100,8 @@ public class Init : MonoBehaviour
 			
 			StartCoroutine(
 				Clickerserv.ActionAsync("NewGame", "ExistingUser",
-				            err2 => {
-					Debug.Log(err2 == Clickerserv.Error.None? "New Game from Existing User Logged!":err2.ToString());
+				            err => {
+					Debug.Log(err == Clickerserv.Error.None? "New Game from Existing User Logged!":err.ToString());
 				})
 			);
 			
@@ -174,8 +174,8 @@ public class Init : MonoBehaviour
 		
 			StartCoroutine(
 				Clickerserv.ActionAsync("ResumeGame", "ExistingUser",
-				            err2 => {
-					Debug.Log(err2 == Clickerserv.Error.None? "Resume Game Logged!":err2.ToString());
+				            err => {
+					Debug.Log(err == Clickerserv.Error.None? "Resume Game Logged!":err.ToString());
 				})
 			);
 		

@@ -36,8 +36,8 @@ public class Settings : MonoBehaviour
 	
 	public void QuitToMenu()
     {
-		StartCoroutine (Clickerserv.ActionAsync ("Quit", string.Empty, (Clickerserv.Error err4) => {
-			Debug.Log(err4 == Clickerserv.Error.None ? "Quit Logged!" : err4.ToString());
+		StartCoroutine (Clickerserv.ActionAsync ("Quit", string.Empty, (Clickerserv.Error err) => {
+			Debug.Log(err == Clickerserv.Error.None ? "Quit Logged!" : err.ToString());
 		}));
 		mGameGUI.HideMenu();
 		mGameGUI.HidePopup();
